@@ -1,0 +1,1 @@
+<%@ Application Inherits="MVC_Basic.MvcApplication" Language="C#" %>
