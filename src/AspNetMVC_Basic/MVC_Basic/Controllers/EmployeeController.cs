@@ -26,7 +26,8 @@ namespace MVC_Basic.Controllers
             return View(empdetails);
         }
 
-        [HttpGet]
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult Delete(string EmpID)
         {
             string msg = emp.DeleteEmployeesbyId(Convert.ToInt32(EmpID));
@@ -34,6 +35,7 @@ namespace MVC_Basic.Controllers
             {
                 return RedirectToAction("Index");
             }
+            ViewBag.msg = msg;
             return View();
         }
 
@@ -53,6 +55,7 @@ namespace MVC_Basic.Controllers
             {
                 return RedirectToAction("Index");
             }
+            ViewBag.msg = msg;
             return View();
         }
 
@@ -70,6 +73,7 @@ namespace MVC_Basic.Controllers
             {
                 return RedirectToAction("Index");
             }
+            ViewBag.msg = msg;
             return View();
         }
     }

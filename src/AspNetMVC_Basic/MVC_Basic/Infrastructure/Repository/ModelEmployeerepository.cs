@@ -39,6 +39,7 @@ namespace MVC_Basic.Infrastructure.Repository
             catch (Exception ex)
             {
                 string msg = ex.Message;
+                throw;
             }
             return lst;
         }
@@ -65,6 +66,7 @@ namespace MVC_Basic.Infrastructure.Repository
             catch (Exception ex)
             {
                 string msg = ex.Message;
+                throw;
             }
             return emp;
         }
@@ -86,7 +88,7 @@ namespace MVC_Basic.Infrastructure.Repository
             }
             catch (Exception ex)
             {
-                string s = ex.Message;
+                msg = ex.Message;
             }
             return msg;
         }
@@ -106,11 +108,11 @@ namespace MVC_Basic.Infrastructure.Repository
                 int result = com.ExecuteNonQuery();
                 con.Close();
                 if (result > 0) { msg = "success"; }
-                else { msg = "not deleted"; }
+                else { msg = "not updated"; }
             }
             catch (Exception ex)
             {
-                string s = ex.Message;
+                msg = ex.Message;
             }
             return msg;
         }
@@ -129,11 +131,11 @@ namespace MVC_Basic.Infrastructure.Repository
                 int result = com.ExecuteNonQuery();
                 con.Close();
                 if (result > 0) { msg = "success"; }
-                else { msg = "not deleted"; }
+                else { msg = "not inserted"; }
             }
             catch (Exception ex)
             {
-                string s = ex.Message;
+                msg = ex.Message;
             }
             return msg;
         }
