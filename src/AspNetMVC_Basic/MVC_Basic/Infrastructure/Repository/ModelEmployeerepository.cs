@@ -36,12 +36,10 @@ namespace MVC_Basic.Infrastructure.Repository
                 return lst;
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string msg = ex.Message;
                 throw;
             }
-            return lst;
         }
         public Employee GetEmployeesbyId(int EmpID)
         {
@@ -63,9 +61,8 @@ namespace MVC_Basic.Infrastructure.Repository
 
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string msg = ex.Message;
                 throw;
             }
             return emp;
