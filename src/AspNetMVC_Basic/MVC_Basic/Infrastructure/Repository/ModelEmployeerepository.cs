@@ -55,9 +55,9 @@ namespace MVC_Basic.Infrastructure.Repository
                 da.Fill(dt);
                 if (dt.Rows.Count > 0)
                 {
-                    emp.EmpID = int.Parse(dt.Rows[0]["EmpID"].ToString());
+                    emp.EmpID = Convert.ToInt32(dt.Rows[0]["EmpID"]);
                     emp.EmpName = dt.Rows[0]["EmpName"].ToString();
-                    emp.salary = Convert.ToInt32(dt.Rows[0]["EmpSalary"].ToString());
+                    emp.salary = Convert.ToInt32(dt.Rows[0]["EmpSalary"]);
 
                 }
             }
