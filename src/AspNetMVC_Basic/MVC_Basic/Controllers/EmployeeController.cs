@@ -68,7 +68,7 @@ namespace MVC_Basic.Controllers
         [HttpPost]
         public ActionResult Create(Employee empdetails)
         {
-            string msg = emp.InsertEmployeesbyId(empdetails);
+            string msg = emp.InsertEmployee(empdetails);
             if (msg.ToLower().Equals("success"))
             {
                 return RedirectToAction("Index");

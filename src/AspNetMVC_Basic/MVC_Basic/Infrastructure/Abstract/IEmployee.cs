@@ -13,6 +13,6 @@ namespace MVC_Basic.Infrastructure.Abstract
 
         string updateEmployeesbyId(Employee emp);
 
-        string InsertEmployeesbyId(Employee emp);
+        string InsertEmployee(Employee emp);
     }
 }

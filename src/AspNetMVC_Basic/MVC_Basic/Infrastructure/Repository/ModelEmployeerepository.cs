@@ -114,7 +114,7 @@ namespace MVC_Basic.Infrastructure.Repository
             return msg;
         }
 
-        public string InsertEmployeesbyId(Employee emp)
+        public string InsertEmployee(Employee emp)
         {
             SqlConnection con = new SqlConnection(ConfigurationManager.AppSettings["constring"]);
             SqlCommand com = new SqlCommand("sp_insertdetails", con);
